@@ -1,0 +1,15 @@
+namespace FolderTreeViewLib.Interfaces
+{
+    /// <summary>
+    /// A quick-access entry for a path, named after the path's last folder.
+    /// </summary>
+    public interface IQuickAccessItemViewModel : IItem
+    {
+        string Path { get; }
+
+        /// <summary>
+        /// The computer's item at Path, or null while the tree has no such folder.
+        /// </summary>
+        ISpaceItem ShortCutThisItem { get; }
+    }
+}
