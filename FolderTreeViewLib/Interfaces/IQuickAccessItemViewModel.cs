@@ -5,8 +5,6 @@ namespace FolderTreeViewLib.Interfaces
     /// </summary>
     public interface IQuickAccessItemViewModel : IItem
     {
-        string Path { get; }
-
         /// <summary>
         /// The computer's item at Path, or null while the tree has no such folder.
         /// </summary>
