@@ -6,7 +6,7 @@ namespace FolderTreeViewLib.Interfaces
     public interface IQuickAccessItemViewModel : IItem
     {
         /// <summary>
-        /// The computer's item at Path, or null while the tree has no such folder.
+        /// The computer's item at the entry's path, or null while the tree has no such folder.
         /// </summary>
         ISpaceItem ShortCutThisItem { get; }
     }
