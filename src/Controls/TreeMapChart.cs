@@ -128,6 +128,12 @@ namespace SpaceNaviBitmapExTest.Controls
         {
             TreeMapNodesClear();
 
+            // Before Loaded there is no bitmap yet; Loaded draws the item once Init has made one.
+            if (writeableBmp == null)
+            {
+                return;
+            }
+
             Color controlBackgroundColor = Colors.Yellow;
             Color tileBackgroundColor = Colors.Orange;
             Color tileBorderColor = Colors.Brown;
@@ -174,7 +180,8 @@ namespace SpaceNaviBitmapExTest.Controls
                     return;
                 }
 
-                var rootRectangle = new Rect(p.Left, p.Top, actualWidth - p.Right, actualHeight - p.Bottom);
+                // Split takes the padding off the whole bitmap's rectangle.
+                var rootRectangle = new Rect(0, 0, actualWidth, actualHeight);
 
                 var squaringAlgorithm = new SquaringAlgorithm();
                 var subTree = squaringAlgorithm.Split(rootRectangle, treeMapRootNodes, padding);

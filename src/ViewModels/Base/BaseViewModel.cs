@@ -43,7 +43,7 @@ namespace SpaceNaviBitmapExTest.ViewModels.Base
                     handler(this, new PropertyChangedEventArgs(propertyName));
                 }
             }
-            catch { }
+            catch { throw; }
         }
     }
 
