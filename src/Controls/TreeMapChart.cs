@@ -95,7 +95,7 @@ namespace SpaceNaviBitmapExTest.Controls
             DisplayItemProperty = DependencyProperty.Register(
                     "DisplayItem", typeof(ISpaceItem),
                     typeof(TreeMapChart),
-                    new PropertyMetadata(null, OnChildrenPropertyChanged)
+                    new PropertyMetadata(null, OnDisplayItemPropertyChanged)
                     );
             // Makes WPF look up this control's template in the theme style keyed by TreeMapChart.
             DefaultStyleKeyProperty.OverrideMetadata(typeof(TreeMapChart), new FrameworkPropertyMetadata(typeof(TreeMapChart)));
@@ -110,7 +110,7 @@ namespace SpaceNaviBitmapExTest.Controls
         /// Each new DisplayItem rebuilds the tiles from scratch; a null item only clears to the
         /// background color.
         /// </summary>
-        private static void OnChildrenPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        private static void OnDisplayItemPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             try
             {
