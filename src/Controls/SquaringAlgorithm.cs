@@ -183,13 +183,11 @@ namespace SpaceNaviBitmapExTest.Controls
             // The tile's area over wh squared, inverted when below 1, equals its long side over
             // its short side. For an area of 4000 and wh = 100, 0.4 becomes 2.5.
             double area = this.GetArea(i);
-            double area2 = (wh * wh);
+            double aspect = area / (wh * wh);
+            if (aspect < 1)
+                aspect = 1 / aspect;
 
-            double area3 = area / area2;
-            if (area3 < 1)
-                area3 = 1 / area3;
-
-            return area3;
+            return aspect;
         }
 
     } //SquaringAlgorithm

@@ -159,12 +159,10 @@ namespace SpaceNaviBitmapExTest.Controls
 
         private void Draw(TreeMapNode treeMapRootNodes, double actualWidth, double actualHeight, Color controlBackgroundColor, Color tileBackgroundColor, Color tileBorderColor, Thickness padding)
         {
-            var p = padding;
-
             // When the padding leaves no room, nothing is cleared or drawn, and the bitmap keeps
             // its previous pixels.
-            if (actualWidth - p.Right - p.Left < 0 ||
-                actualHeight - p.Bottom - p.Top < 0)
+            if (actualWidth - padding.Right - padding.Left < 0 ||
+                actualHeight - padding.Bottom - padding.Top < 0)
             {
                 return;
             }
@@ -242,7 +240,6 @@ namespace SpaceNaviBitmapExTest.Controls
         /// </summary>
         private void ClearDraw(double actualWidth, double actualHeight, Color ControlBackgroundColor, Thickness padding)
         {
-            var squaringAlgorithm = new SquaringAlgorithm();
             using (var context = writeableBmp.GetBitmapContext())
             {
                 //Clear with control background color

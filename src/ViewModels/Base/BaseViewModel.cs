@@ -15,17 +15,15 @@ namespace SpaceNaviBitmapExTest.ViewModels.Base
         /// </summary>
         public void NotifyPropertyChanged<TProperty>(Expression<Func<TProperty>> property)
         {
-            var lambda = (LambdaExpression)property;
-
             MemberExpression memberExpression;
-            if (lambda.Body is UnaryExpression)
+            if (property.Body is UnaryExpression)
             {
-                var unaryExpression = (UnaryExpression)lambda.Body;
+                var unaryExpression = (UnaryExpression)property.Body;
                 memberExpression = (MemberExpression)unaryExpression.Operand;
             }
             else
             {
-                memberExpression = (MemberExpression)lambda.Body;
+                memberExpression = (MemberExpression)property.Body;
             }
 
             OnPropertyChanged(memberExpression.Member.Name);
